@@ -1,0 +1,91 @@
+/// <summary>
+/// Bindable language entry shown in the language picker.
+/// </summary>
+public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
+{
+	private bool isSelected;
+
+	private string langCode;
+
+	private string language;
+
+	private short langId;
+
+	private string imagePath;
+
+	public bool IsSelected
+	{
+		get
+		{
+			bool result = isSelected;
+			return result;
+		}
+		// Every setter raises a change notification through bpu even when the new value equals the
+		// old one, so bound views refresh on each assignment.
+		set
+		{
+			isSelected = value;
+			bpu("IsSelected");
+		}
+	}
+
+	public string sLangCode
+	{
+		get
+		{
+			string result = langCode;
+			return result;
+		}
+		set
+		{
+			langCode = value;
+			bpu("sLangCode");
+		}
+	}
+
+	public string sLanguage
+	{
+		get
+		{
+			string result = language;
+			return result;
+		}
+		set
+		{
+			language = value;
+			bpu("sLanguage");
+		}
+	}
+
+	public short LangID
+	{
+		get
+		{
+			short result = langId;
+			return result;
+		}
+		set
+		{
+			langId = value;
+			bpu("LangID");
+		}
+	}
+
+	public string sImagePath
+	{
+		get
+		{
+			string result = imagePath;
+			return result;
+		}
+		set
+		{
+			imagePath = value;
+			bpu("sImagePath");
+		}
+	}
+
+	public LanguageItem()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Has no members.
+/// </summary>
+public sealed class ReservedType
+{
+	public ReservedType()
+	{
+	}
+}
