@@ -1,4 +1,4 @@
-using global::PrivoVex.Base.cEnums;
+using static global::PrivoVex.Base.cEnums;
 using System;
 
 /// <summary>

@@ -1,4 +1,4 @@
-using PrivoVex.Base.cEnums;
+using static PrivoVex.Base.cEnums;
 using PrivoVex.Data;
 using PrivoVex.Utility;
 using System;

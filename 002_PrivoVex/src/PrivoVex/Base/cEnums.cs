@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.Web;
+using PrivoVex.Helper;
 
 namespace PrivoVex.Base
 {

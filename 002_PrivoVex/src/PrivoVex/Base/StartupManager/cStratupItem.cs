@@ -1,7 +1,6 @@
 using System;
 using PrivoVex.Base;
 using System.Windows;
-using PrivoVex.StartupManager;
 
 namespace PrivoVex.Base.StartupManager
 {

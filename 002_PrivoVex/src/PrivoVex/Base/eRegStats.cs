@@ -1,0 +1,13 @@
+namespace PrivoVex.Base
+{
+    /// <summary>
+    /// Registration status held by RegDetails.
+    /// </summary>
+    public enum eRegStats
+    {
+        Trial,
+        Registered,
+        TrialExpired,
+        SubscriptionExpired
+    }
+}
