@@ -313,9 +313,9 @@ public sealed class SettingManager
                 (byte) GetDatabaseFieldType.counter,  (byte) GetDatabaseFieldType.BitField,(byte) GetDatabaseFieldType.BitField,
                 (byte) GetDatabaseFieldType.BitField,  (byte) GetDatabaseFieldType.BitField,
                  (byte) GetDatabaseFieldType.BitField},
-                 new string[] { cSettings.getAutoLaunch().ToString(), cSettings.getCloseOnExist().ToString(),cSettings.fnGetLangID().ToString(),cSettings.getGeoLangAbv(),
-               cSettings.getCollecttelemetric().ToString(),cSettings.getBlockcryptomining().ToString(),cSettings.getShowAppnotification().ToString()
-               ,cSettings.isAllowLogs().ToString(), cSettings.IsSkipUAC().ToString()}
+                 new string[] { cSettings.GetRunAtStartup().ToString(), cSettings.GetCloseOnExist().ToString(),cSettings.GetLanguageId().ToString(),cSettings.GetLanguageCode(),
+               cSettings.GetCollectTelemetric().ToString(),cSettings.GetBlockCryptoMining().ToString(),cSettings.GetShowNotifications().ToString()
+               ,cSettings.GetAllowLogs().ToString(), cSettings.GetSkipUAC().ToString()}
 
             );
         }
@@ -362,13 +362,13 @@ public sealed class SettingManager
                 for (intDr = 0; intDr < dtbGeneralSetting.Tables[0].Rows.Count; intDr++)
                 {
                     cSettings = new GeneralSettingGeneric();
-                    cSettings.SetAutoLaunch(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["AutoLaunch"]));
+                    cSettings.SetRunAtStartup(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["AutoLaunch"]));
                     cSettings.SetCloseOnExist(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["CloseOnExist"]));
-                    cSettings.fnSetLangID(Convert.ToInt32(dtbGeneralSetting.Tables[0].Rows[intDr]["LangID"]));
-                    cSettings.fnSetLangAbv(Convert.ToString(dtbGeneralSetting.Tables[0].Rows[intDr]["LangAbv"]));
-                    cSettings.SetCollecttelemetric(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["CollectTelemetric"]));
-                    cSettings.SetBlockcryptomining(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["BlockCryptoMining"]));
-                    cSettings.SetShowAppnotification(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["ShowAppNotification"]));
+                    cSettings.SetLanguageId(Convert.ToInt32(dtbGeneralSetting.Tables[0].Rows[intDr]["LangID"]));
+                    cSettings.SetLanguageCode(Convert.ToString(dtbGeneralSetting.Tables[0].Rows[intDr]["LangAbv"]));
+                    cSettings.SetCollectTelemetric(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["CollectTelemetric"]));
+                    cSettings.SetBlockCryptoMining(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["BlockCryptoMining"]));
+                    cSettings.SetShowNotifications(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["ShowAppNotification"]));
                     cSettings.SetAllowLogs(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["AllowLogs"]));
                     cSettings.SetSkipUAC(Convert.ToBoolean(dtbGeneralSetting.Tables[0].Rows[intDr]["SkipUAC"]));
                 }

@@ -5,10 +5,10 @@ namespace weltelix
 {
     public sealed class DatabaseVersionLoader
     {
-        cDataLoader DataLoader = null;
+        ProfileStore DataLoader = null;
         public DatabaseVersionLoader()
         {
-            DataLoader = new cDataLoader();
+            DataLoader = new ProfileStore();
         }
         /// <summary>
         /// Returns the value from the version table, or zero when opening, reading or closing
@@ -16,20 +16,20 @@ namespace weltelix
         /// </summary>
         public int GetDatabaseVersion()
         {
-            cDataLoader MiscDL = null;
+            ProfileStore MiscDL = null;
             int v = 0;
             // Get current database version
             try
             {
-                MiscDL = new cDataLoader();
-                MiscDL.OpenFirewallDatabase(GlobalVars.DefineFolder(), true, true, true, "", "");
+                MiscDL = new ProfileStore();
+                MiscDL.OpenFirewallDatabase(new AppDataLocator().GetAppDataPath(), true, true, true, "", "");
                 v = MiscDL.GetInteger("select d from version");
                 if (((System.Data.Common.DbConnection)MiscDL.GetConnection()).State == System.Data.ConnectionState.Open) { ((System.Data.Common.DbConnection)MiscDL.GetConnection()).Close(); };
             }
             catch (Exception ex)
             {
                 MiscDL = null;
-                GlobalVars.LogFile.AppendException("cDataLoader|GetDatabaseVersion|", ex);
+                AppGlobals.ElmHandler.Add("cDataLoader|GetDatabaseVersion|", ex);
                 // Also reached if closing throws after the read succeeded, so any failure discards
                 // a version already read and reports zero.
                 v = 0;

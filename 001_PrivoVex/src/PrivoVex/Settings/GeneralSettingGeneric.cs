@@ -14,6 +14,11 @@ namespace PrivoVex.Settings
         private int _LanguageId;
         private string _LanguageCode;
         private bool _MinimizeToTray;
+        private bool _CloseOnExist;
+        private bool _CollectTelemetric;
+        private bool _BlockCryptoMining;
+        private bool _AllowLogs;
+        private bool _SkipUAC;
         public GeneralSettingGeneric()
         {
             SetAutoUpdate(true);
@@ -115,6 +120,56 @@ namespace PrivoVex.Settings
         public void SetMinimizeToTray(bool value)
         {
             _MinimizeToTray = value;
+        }
+
+        public bool GetCloseOnExist()
+        {
+            return _CloseOnExist;
+        }
+
+        public void SetCloseOnExist(bool value)
+        {
+            _CloseOnExist = value;
+        }
+
+        public bool GetCollectTelemetric()
+        {
+            return _CollectTelemetric;
+        }
+
+        public void SetCollectTelemetric(bool value)
+        {
+            _CollectTelemetric = value;
+        }
+
+        public bool GetBlockCryptoMining()
+        {
+            return _BlockCryptoMining;
+        }
+
+        public void SetBlockCryptoMining(bool value)
+        {
+            _BlockCryptoMining = value;
+        }
+
+        public bool GetAllowLogs()
+        {
+            return _AllowLogs;
+        }
+
+        public void SetAllowLogs(bool value)
+        {
+            _AllowLogs = value;
+        }
+
+        public bool GetSkipUAC()
+        {
+            return _SkipUAC;
+        }
+
+        public void SetSkipUAC(bool value)
+        {
+            _SkipUAC = value;
         }
     }
 }

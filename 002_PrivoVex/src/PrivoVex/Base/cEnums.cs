@@ -44,6 +44,18 @@ namespace PrivoVex.Base
         }
 
         /// <summary>
+        /// The tables of the settings file.
+        /// </summary>
+        public enum DatabaseTable
+        {
+            GeneralSetting,
+            WebAssistant,
+            CustomRules,
+            AdsFilter,
+            GeoFilter
+        }
+
+        /// <summary>
         /// Each member carries, as attribute data, its executable name, display name, image pack
         /// URI and a HideText flag of "1" or "0". The numbers are explicit, so reordering members
         /// does not change them.
