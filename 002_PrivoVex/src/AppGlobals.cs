@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using Microsoft.Win32;
@@ -19,6 +20,31 @@ public static class AppGlobals
     internal const string RegistryKeyPath = @"Software\PrivoVex";
 
     private const string LogFileName = "PrivoVex.log";
+
+    /// <summary>
+    /// The loaded block rules by rule type; empty until the caller fills it.
+    /// </summary>
+    public static Dictionary<PrivoVex.Base.cEnums.eRuleType, List<BlockRuleSettings>> lstRules = new Dictionary<PrivoVex.Base.cEnums.eRuleType, List<BlockRuleSettings>>();
+
+    /// <summary>
+    /// The user's settings that the rule engine reads; the caller hands them on from SettingManager.
+    /// </summary>
+    public static SettingsAppData settingsAppData = new SettingsAppData();
+
+    /// <summary>
+    /// The text that replaces "StopAd" in the crypto-mining script.
+    /// </summary>
+    public static string sStopAd = "PrivoVex";
+
+    /// <summary>
+    /// The scriptlet library's text, set by the caller.
+    /// </summary>
+    public static string sScriptletLibrary = string.Empty;
+
+    /// <summary>
+    /// The rules folder under the user path.
+    /// </summary>
+    public static string sSourceFolder = "Rules";
 
     private static readonly object logLock = new object();
 
@@ -59,6 +85,22 @@ public static class AppGlobals
         catch (IOException)
         {
             // A log that can't be written is not a reason to stop the caller.
+        }
+    }
+
+    /// <summary>
+    /// The rule engine's log.
+    /// </summary>
+    public static class Logger
+    {
+        public static void WriteLog(string sSource, Exception ex)
+        {
+            WriteLogLine(sSource + " " + ex);
+        }
+
+        public static void WriteLog(string sSource, string sMessage)
+        {
+            WriteLogLine(sSource + " " + sMessage);
         }
     }
 

@@ -89,7 +89,7 @@ public sealed class RuleManager
                 return string.Empty;
             }
             
-            Obj_CssElementRule = Obj_CssElementRule.Where(x => x.nIsActive == 1).ToList();
+            Obj_CssElementRule = Obj_CssElementRule.Where(x => x.GetIsEnabled()).ToList();
 
             foreach (var item in Obj_CssElementRule)
             {
