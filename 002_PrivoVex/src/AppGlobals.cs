@@ -19,6 +19,11 @@ public static class AppGlobals
     /// </summary>
     internal const string RegistryKeyPath = @"Software\PrivoVex";
 
+    /// <summary>
+    /// The second store that aiq writes, under HKEY_CURRENT_USER.
+    /// </summary>
+    internal const string SecondRegistryKeyPath = @"Software\PrivoVex\Install";
+
     private const string LogFileName = "PrivoVex.log";
 
     /// <summary>
@@ -70,6 +75,70 @@ public static class AppGlobals
     }
 
     /// <summary>
+    /// GetRegistryValue under the name the parameter code uses.
+    /// </summary>
+    public static T ain<T>(string sName, T defaultValue)
+    {
+        return GetRegistryValue(sName, defaultValue);
+    }
+
+    /// <summary>
+    /// Writes a value to the program's registry key.
+    /// </summary>
+    public static void aip(string sName, object value, RegistryValueKind kind)
+    {
+        SetRegistryValue(RegistryKeyPath, sName, value, kind);
+    }
+
+    /// <summary>
+    /// Writes a value to the second store.
+    /// </summary>
+    public static void aiq(string sName, object value, RegistryValueKind kind)
+    {
+        SetRegistryValue(SecondRegistryKeyPath, sName, value, kind);
+    }
+
+    private static void SetRegistryValue(string sKeyPath, string sName, object value, RegistryValueKind kind)
+    {
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(sKeyPath))
+        {
+            key.SetValue(sName, value, kind);
+        }
+    }
+
+    /// <summary>
+    /// Address of the country-code service (setting "urlcc").
+    /// </summary>
+    public static string alf()
+    {
+        return ain<string>("urlcc", "https://cc.example/ProductPrice.svc/GetCountryCode");
+    }
+
+    /// <summary>
+    /// Address of the public-address service (setting "urlip").
+    /// </summary>
+    public static string alb()
+    {
+        return ain<string>("urlip", "https://cc.example/ProductPrice.svc/GetIP");
+    }
+
+    /// <summary>
+    /// Address of the folder of parameter files, ending in '/' (setting "urlparams").
+    /// </summary>
+    public static string alg()
+    {
+        return ain<string>("urlparams", "https://cc.example/params/");
+    }
+
+    /// <summary>
+    /// The local file that a downloaded parameter file is saved to.
+    /// </summary>
+    public static string aiv()
+    {
+        return Path.Combine(new AppDataLocator().GetAppDataPath(), "params.ini");
+    }
+
+    /// <summary>
     /// The program's one log writer: a line to the log file in the app data folder.
     /// </summary>
     private static void WriteLogLine(string sText)
@@ -85,6 +154,33 @@ public static class AppGlobals
         catch (IOException)
         {
             // A log that can't be written is not a reason to stop the caller.
+        }
+    }
+
+    /// <summary>
+    /// The parameter code's log, and its text file writer.
+    /// </summary>
+    public static class afx
+    {
+        public static void atq(string sFormat, params object[] args)
+        {
+            WriteLogLine(args.Length == 0 ? sFormat : string.Format(CultureInfo.InvariantCulture, sFormat, args));
+        }
+
+        public static void atq(string sText, Exception ex)
+        {
+            WriteLogLine(sText + " " + ex);
+        }
+
+        /// <summary>
+        /// Writes the text to the file, after what it holds when append is true.
+        /// </summary>
+        public static void atr(string sText, string sPath, bool bAppend)
+        {
+            if (bAppend)
+                File.AppendAllText(sPath, sText);
+            else
+                File.WriteAllText(sPath, sText);
         }
     }
 

@@ -324,7 +324,7 @@ public sealed class ParamManager
 	/// </summary>
 	public string GetZipCode()
 	{
-		string text = string.Format("{0}/{1}", "https://cc.example/ProductPrice.svc/GetIPDetail", AppGlobals.ain<string>("xip", string.Empty).Replace('_', '.'));
+		string text = string.Format("{0}/{1}", AppGlobals.ain<string>("urlipdetail", "https://cc.example/ProductPrice.svc/GetIPDetail"), AppGlobals.ain<string>("xip", string.Empty).Replace('_', '.'));
 		string result = string.Empty;
 		IpDetail ipDetail = new IpDetail();
 		try

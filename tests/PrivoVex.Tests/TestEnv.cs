@@ -25,6 +25,28 @@ internal static class TestEnv
         Registry.CurrentUser.DeleteSubKeyTree(AppGlobals.RegistryKeyPath, false);
     }
 
+    public static object GetRegistry(string name, string keyPath = AppGlobals.RegistryKeyPath)
+    {
+        using (var key = Registry.CurrentUser.OpenSubKey(keyPath))
+            return key?.GetValue(name);
+    }
+
+    public static int FreePort()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    public static string NewFolder()
+    {
+        string folder = Path.Combine(root, Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
     public static void SetRegistry(string name, object value)
     {
         using (var key = Registry.CurrentUser.CreateSubKey(AppGlobals.RegistryKeyPath))
