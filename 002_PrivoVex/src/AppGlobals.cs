@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.ServiceModel;
 using Microsoft.Win32;
+using PrivoVex.Utility;
 
 /// <summary>
 /// The program's shared settings, registry access and log.
@@ -139,6 +141,15 @@ public static class AppGlobals
     }
 
     /// <summary>
+    /// A new client of the client service, at the address of the setting "urlclientservice".
+    /// </summary>
+    public static PooledRequest CreatePooledRequest()
+    {
+        return new PooledRequest(new NetTcpBinding(SecurityMode.None),
+            new EndpointAddress(GetRegistryValue<string>("urlclientservice", "net.tcp://127.0.0.1:8745/PrivoVex/ClientService")));
+    }
+
+    /// <summary>
     /// The program's one log writer: a line to the log file in the app data folder.
     /// </summary>
     private static void WriteLogLine(string sText)
@@ -185,7 +196,7 @@ public static class AppGlobals
     }
 
     /// <summary>
-    /// The rule engine's log.
+    /// The rule engine's and the dispatcher's log.
     /// </summary>
     public static class Logger
     {
@@ -197,6 +208,16 @@ public static class AppGlobals
         public static void WriteLog(string sSource, string sMessage)
         {
             WriteLogLine(sSource + " " + sMessage);
+        }
+
+        public static void log_error(string sMessage)
+        {
+            WriteLogLine(sMessage);
+        }
+
+        public static void log_error(string sSource, Exception ex)
+        {
+            WriteLogLine(sSource + " " + ex);
         }
     }
 
