@@ -39,6 +39,11 @@ public static class AppGlobals
     public static SettingsAppData settingsAppData = new SettingsAppData();
 
     /// <summary>
+    /// The program's current registration details.
+    /// </summary>
+    public static PrivoVex.Base.RegDetails oRegDetails = new PrivoVex.Base.RegDetails();
+
+    /// <summary>
     /// The text that replaces "StopAd" in the crypto-mining script.
     /// </summary>
     public static string sStopAd = "PrivoVex";

@@ -18,6 +18,19 @@ public class DispatcherTests
     private static cBlockData Block(string category) => new cBlockData { sBlockCategory = category, nBlockURL = "http://ads.example/a.js", sProductName = "Browser" };
 
     /// <summary>
+    /// Mono's WCF client leaves an ambient transaction on the thread of a call that failed, which
+    /// would reach the tests that run on that thread later: each call runs on a thread of its own.
+    /// </summary>
+    private static eErrorCodes Call(Func<eErrorCodes> submit)
+    {
+        var result = eErrorCodes.NONE;
+        var thread = new Thread(() => result = submit());
+        thread.Start();
+        thread.Join();
+        return result;
+    }
+
+    /// <summary>
     /// Holds the gate's write lock on another thread while the action runs.
     /// </summary>
     private static void WhileHeld(PrivoVex.Utility.SyncGate<eErrorCodes> gate, Action action)
@@ -44,18 +57,18 @@ public class DispatcherTests
         using (var service = new ClientService(address))
         {
             var dispatcher = new FirewallRequestDispatcher();
-            Assert.Equal(eErrorCodes.SUCCESS, dispatcher.SubmitBlockData(Block("Ads"), new cBlockDataCount { nAdBlockerCount = 1 }));
-            Assert.Equal(eErrorCodes.SUCCESS, dispatcher.SubmitBlockData(Block("Ads"), new cBlockDataCount()));
-            Assert.Equal(eErrorCodes.SUCCESS, dispatcher.SubmitBlockData(Block("Tracker"), null));
-            Assert.Equal(eErrorCodes.SUCCESS, dispatcher.SubmitUrlDetails(new cURLDetails { sURL = "http://example.com/" }));
-            Assert.Equal(eErrorCodes.SUCCESS, dispatcher.SubmitAllowBlockerRequest());
+            Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitBlockData(Block("Ads"), new cBlockDataCount { nAdBlockerCount = 1 })));
+            Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitBlockData(Block("Ads"), new cBlockDataCount())));
+            Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitBlockData(Block("Tracker"), null)));
+            Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitUrlDetails(new cURLDetails { sURL = "http://example.com/" })));
+            Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitAllowBlockerRequest()));
             Assert.Equal(2, service.BlockCount("Ads"));
             Assert.Equal(1, service.BlockCount("Tracker"));
 
             // Missing data is refused by the service and leaves the gate free.
-            Assert.Equal(eErrorCodes.INVALID_DATA, dispatcher.SubmitBlockData(null, null));
-            Assert.Equal(eErrorCodes.INVALID_DATA, dispatcher.SubmitUrlDetails(null));
-            Assert.Equal(eErrorCodes.SUCCESS, dispatcher.SubmitBlockData(Block("Ads"), null));
+            Assert.Equal(eErrorCodes.INVALID_DATA, Call(() => dispatcher.SubmitBlockData(null, null)));
+            Assert.Equal(eErrorCodes.INVALID_DATA, Call(() => dispatcher.SubmitUrlDetails(null)));
+            Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitBlockData(Block("Ads"), null)));
         }
     }
 
@@ -63,13 +76,17 @@ public class DispatcherTests
     public void AServiceThatIsNotRunningGivesAFailureAndFreesTheGate()
     {
         var dispatcher = new FirewallRequestDispatcher();
-        Assert.Equal(eErrorCodes.FAILED, dispatcher.SubmitBlockData(Block("Ads"), null));
-        Assert.Equal(eErrorCodes.FAILED, dispatcher.SubmitUrlDetails(new cURLDetails()));
-        Assert.False(dispatcher.blockAccess._requestModifier.IsWriteLockHeld);
+        Assert.Equal(eErrorCodes.FAILED, Call(() => dispatcher.SubmitBlockData(Block("Ads"), null)));
+        Assert.Equal(eErrorCodes.FAILED, Call(() => dispatcher.SubmitUrlDetails(new cURLDetails())));
+        foreach (var gate in new[] { dispatcher.blockAccess, dispatcher.urlAccess })
+        {
+            Assert.True(gate._requestModifier.TryEnterWriteLock(0));
+            gate._requestModifier.ExitWriteLock();
+        }
 
         // Once the service runs, the same dispatcher reaches it.
         using (new ClientService(address))
-            Assert.Equal(eErrorCodes.SUCCESS, dispatcher.SubmitAllowBlockerRequest());
+            Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitAllowBlockerRequest()));
     }
 
     [Fact]
@@ -80,13 +97,13 @@ public class DispatcherTests
             var dispatcher = new FirewallRequestDispatcher();
             WhileHeld(dispatcher.blockAccess, () =>
             {
-                Assert.Equal(eErrorCodes.REQUEST_ALREADY_IN_PROCESS, dispatcher.SubmitBlockData(Block("Ads"), null));
-                Assert.Equal(eErrorCodes.REQUEST_ALREADY_IN_PROCESS, dispatcher.SubmitAllowBlockerRequest());
+                Assert.Equal(eErrorCodes.REQUEST_ALREADY_IN_PROCESS, Call(() => dispatcher.SubmitBlockData(Block("Ads"), null)));
+                Assert.Equal(eErrorCodes.REQUEST_ALREADY_IN_PROCESS, Call(() => dispatcher.SubmitAllowBlockerRequest()));
                 // URL details go through their own gate.
-                Assert.Equal(eErrorCodes.SUCCESS, dispatcher.SubmitUrlDetails(new cURLDetails { sURL = "http://example.com/" }));
+                Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitUrlDetails(new cURLDetails { sURL = "http://example.com/" })));
             });
-            WhileHeld(dispatcher.urlAccess, () => Assert.Equal(eErrorCodes.REQUEST_ALREADY_IN_PROCESS, dispatcher.SubmitUrlDetails(new cURLDetails())));
-            Assert.Equal(eErrorCodes.SUCCESS, dispatcher.SubmitBlockData(Block("Ads"), null));
+            WhileHeld(dispatcher.urlAccess, () => Assert.Equal(eErrorCodes.REQUEST_ALREADY_IN_PROCESS, Call(() => dispatcher.SubmitUrlDetails(new cURLDetails()))));
+            Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitBlockData(Block("Ads"), null)));
         }
     }
 }

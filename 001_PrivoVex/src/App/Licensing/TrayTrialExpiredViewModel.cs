@@ -11,7 +11,7 @@ namespace App.Licensing
         {
             // Any status other than TrialExpired is shown as an ended subscription, not only an
             // actual subscription expiry.
-            if (gl.azp.gce().fkb() == fa.fl.TrialExpired)
+            if (AppGlobals.oRegDetails.RegStatus() == eRegStats.TrialExpired)
             {
                 sAppStatus = gs.bgt("IDS_TRIAL_EXPIRED");
             }
@@ -67,11 +67,11 @@ namespace App.Licensing
             {
                 br.ahc("TrayTrialExp");
                 br.ahe();
-                ((Illi1lIi11i1)l1lilliIililI.fbr.DataContext).ebc(cEnumsAll.AppScreen.Settings, fa.fl.Free, false, null, false, ili11llIlill.I1iIil1Il1II.AllGeneralSetting, cEnumsAll.aax.Menu);
+                ((Illi1lIi11i1)l1lilliIililI.fbr.DataContext).ebc(cEnumsAll.AppScreen.Settings, eRegStats.Free, false, null, false, ili11llIlill.I1iIil1Il1II.AllGeneralSetting, cEnumsAll.aax.Menu);
             }
             catch (Exception ex)
             {
-                gl.azo.ayf("WindowsTrayTrialExpiredViewModel|Setting|", ex);
+                AppGlobals.ElmHandler.Add("WindowsTrayTrialExpiredViewModel|Setting|", ex);
             }
         }
 
@@ -84,12 +84,12 @@ namespace App.Licensing
             try
             {
                 br.ahc("TrayTrialExp");
-                ((Illi1lIi11i1)l1lilliIililI.fbr.DataContext).ebc(cEnumsAll.AppScreen.InAppScreen, fa.fl.Free, false, null, false, ili11llIlill.I1iIil1Il1II.GeneralSetting, cEnumsAll.aax.Menu);
+                ((Illi1lIi11i1)l1lilliIililI.fbr.DataContext).ebc(cEnumsAll.AppScreen.InAppScreen, eRegStats.Free, false, null, false, ili11llIlill.I1iIil1Il1II.GeneralSetting, cEnumsAll.aax.Menu);
                 br.ahe();
             }
             catch (Exception ex)
             {
-                gl.azo.ayf("WindowsTrayTrialExpiredViewModel|ExtendFreeTrial|", ex);
+                AppGlobals.ElmHandler.Add("WindowsTrayTrialExpiredViewModel|ExtendFreeTrial|", ex);
             }
         }
     }

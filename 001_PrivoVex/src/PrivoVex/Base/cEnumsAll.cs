@@ -64,6 +64,14 @@ namespace PrivoVex.Base
             TrialActivate = 54
         }
 
+        /// <summary>
+        /// Where a navigation was asked from.
+        /// </summary>
+        public enum aax
+        {
+            Menu
+        }
+
         public enum eStartupType
         {
             None = 0,

@@ -8,6 +8,7 @@ namespace PrivoVex.Base
         Trial,
         Registered,
         TrialExpired,
-        SubscriptionExpired
+        SubscriptionExpired,
+        Free
     }
 }
