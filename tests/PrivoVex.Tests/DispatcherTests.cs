@@ -18,16 +18,34 @@ public class DispatcherTests
     private static cBlockData Block(string category) => new cBlockData { sBlockCategory = category, nBlockURL = "http://ads.example/a.js", sProductName = "Browser" };
 
     /// <summary>
-    /// Mono's WCF client leaves an ambient transaction on the thread of a call that failed, which
-    /// would reach the tests that run on that thread later: each call runs on a thread of its own.
+    /// Under Mono, opening a service host leaves an ambient transaction on the thread, as does a
+    /// failed call of a WCF client; it would reach the tests that run on that thread later. So
+    /// the stand-in and each call run on threads of their own.
     /// </summary>
-    private static eErrorCodes Call(Func<eErrorCodes> submit)
+    private static T OnOwnThread<T>(Func<T> work)
     {
-        var result = eErrorCodes.NONE;
-        var thread = new Thread(() => result = submit());
+        T result = default(T);
+        var thread = new Thread(() => result = work());
         thread.Start();
         thread.Join();
         return result;
+    }
+
+    private static eErrorCodes Call(Func<eErrorCodes> submit) => OnOwnThread(submit);
+
+    private sealed class Service : IDisposable
+    {
+        public readonly ClientService Host;
+
+        public Service(string address)
+        {
+            Host = OnOwnThread(() => new ClientService(address));
+        }
+
+        public void Dispose()
+        {
+            OnOwnThread(() => { Host.Dispose(); return 0; });
+        }
     }
 
     /// <summary>
@@ -54,7 +72,7 @@ public class DispatcherTests
     [Fact]
     public void RequestsReachTheClientService()
     {
-        using (var service = new ClientService(address))
+        using (var service = new Service(address))
         {
             var dispatcher = new FirewallRequestDispatcher();
             Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitBlockData(Block("Ads"), new cBlockDataCount { nAdBlockerCount = 1 })));
@@ -62,8 +80,8 @@ public class DispatcherTests
             Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitBlockData(Block("Tracker"), null)));
             Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitUrlDetails(new cURLDetails { sURL = "http://example.com/" })));
             Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitAllowBlockerRequest()));
-            Assert.Equal(2, service.BlockCount("Ads"));
-            Assert.Equal(1, service.BlockCount("Tracker"));
+            Assert.Equal(2, service.Host.BlockCount("Ads"));
+            Assert.Equal(1, service.Host.BlockCount("Tracker"));
 
             // Missing data is refused by the service and leaves the gate free.
             Assert.Equal(eErrorCodes.INVALID_DATA, Call(() => dispatcher.SubmitBlockData(null, null)));
@@ -85,14 +103,14 @@ public class DispatcherTests
         }
 
         // Once the service runs, the same dispatcher reaches it.
-        using (new ClientService(address))
+        using (new Service(address))
             Assert.Equal(eErrorCodes.SUCCESS, Call(() => dispatcher.SubmitAllowBlockerRequest()));
     }
 
     [Fact]
     public void ACallWhileItsGateIsHeldIsRefused()
     {
-        using (new ClientService(address))
+        using (new Service(address))
         {
             var dispatcher = new FirewallRequestDispatcher();
             WhileHeld(dispatcher.blockAccess, () =>
