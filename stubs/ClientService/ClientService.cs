@@ -48,11 +48,15 @@ namespace PrivoVex.Stubs
 
         public eErrorCodes BlockResponse(cBlockData data, cBlockDataCount count)
         {
-            Console.WriteLine("BlockResponse {0} {1} ({2})", data?.sBlockCategory, data?.nBlockURL, data?.sProductName);
             if (data == null)
+            {
+                Console.WriteLine("BlockResponse without data");
                 return eErrorCodes.INVALID_DATA;
+            }
+            int blocks;
             lock (blockCounts)
-                blockCounts[data.sBlockCategory ?? ""] = BlockCount(data.sBlockCategory) + 1;
+                blockCounts[data.sBlockCategory ?? ""] = blocks = BlockCount(data.sBlockCategory) + 1;
+            Console.WriteLine("BlockResponse {0} {1} ({2}): {3} in this category", data.sBlockCategory, data.nBlockURL, data.sProductName, blocks);
             return eErrorCodes.SUCCESS;
         }
 

@@ -5,7 +5,7 @@ using PrivoVex.Stubs;
 using Xunit;
 using static PrivoVex.Base.cEnums;
 
-public class DispatcherTests
+public class DispatcherTests : IDisposable
 {
     private readonly string address = "net.tcp://127.0.0.1:" + TestEnv.FreePort() + "/PrivoVex/ClientService";
 
@@ -13,6 +13,11 @@ public class DispatcherTests
     {
         TestEnv.ClearRegistry();
         TestEnv.SetRegistry("urlclientservice", address);
+    }
+
+    public void Dispose()
+    {
+        TestEnv.ClearRegistry();
     }
 
     private static cBlockData Block(string category) => new cBlockData { sBlockCategory = category, nBlockURL = "http://ads.example/a.js", sProductName = "Browser" };

@@ -35,6 +35,7 @@ public class ParamManagerTests : IDisposable
     public void Dispose()
     {
         services.Dispose();
+        TestEnv.ClearRegistry();
     }
 
     private static object Reg(string name) => TestEnv.GetRegistry(name);

@@ -5,11 +5,16 @@ using PrivoVex.Settings;
 using weltelix;
 using Xunit;
 
-public class SettingsStoreTests
+public class SettingsStoreTests : System.IDisposable
 {
     public SettingsStoreTests()
     {
         TestEnv.FreshSettings();
+    }
+
+    public void Dispose()
+    {
+        TestEnv.ClearRegistry();
     }
 
     private static long Count(string sql)

@@ -3,8 +3,8 @@ using System.IO;
 using Microsoft.Win32;
 
 /// <summary>
-/// Points the program's app data folder at a folder of this test run, and clears the program's
-/// registry key.
+/// Points the program's app data folder at a folder of this test run; the tests that use the
+/// program's registry key clear it before and after.
 /// </summary>
 internal static class TestEnv
 {
