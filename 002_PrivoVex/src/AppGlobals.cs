@@ -183,10 +183,7 @@ public static class AppGlobals
             WriteLogLine(args.Length == 0 ? sFormat : string.Format(CultureInfo.InvariantCulture, sFormat, args));
         }
 
-        public static void atq(string sText, Exception ex)
-        {
-            WriteLogLine(sText + " " + ex);
-        }
+        public static void atq(string sText, Exception ex) => ElmHandler.Add(sText, ex);
 
         /// <summary>
         /// Writes the text to the file, after what it holds when append is true.
@@ -205,25 +202,13 @@ public static class AppGlobals
     /// </summary>
     public static class Logger
     {
-        public static void WriteLog(string sSource, Exception ex)
-        {
-            WriteLogLine(sSource + " " + ex);
-        }
+        public static void WriteLog(string sSource, Exception ex) => ElmHandler.Add(sSource, ex);
 
-        public static void WriteLog(string sSource, string sMessage)
-        {
-            WriteLogLine(sSource + " " + sMessage);
-        }
+        public static void WriteLog(string sSource, string sMessage) => ElmHandler.Add(sSource, sMessage);
 
-        public static void log_error(string sMessage)
-        {
-            WriteLogLine(sMessage);
-        }
+        public static void log_error(string sMessage) => WriteLogLine(sMessage);
 
-        public static void log_error(string sSource, Exception ex)
-        {
-            WriteLogLine(sSource + " " + ex);
-        }
+        public static void log_error(string sSource, Exception ex) => ElmHandler.Add(sSource, ex);
     }
 
     /// <summary>
