@@ -946,9 +946,8 @@ public sealed class RuleManager
             {
                 return string.Empty;
             }
-            // Every "www" is removed, even in the middle of a name. For example, "awwwards.com"
-            // becomes "aards.com".
-            Url = Url.Replace("www", "");
+            // removing 'www.'
+            Url = Url.Replace("www.", "");
             if (!Url.Contains("://"))
             {
                 Url = "http://" + Url;

@@ -612,7 +612,7 @@ public sealed class SettingManager
             cDbHelper = new ProfileStore(cDa.GetConnectionString());
             // The name is quoted through fnEscapeSql so a single quote in a rule name does not end
             // the SQL literal.
-            cDbHelper.ExecuteQuery(string.Format("delete from {0} where RuleName = '{1}'", cEnums.DatabaseTable.CustomRules.ToString(), fnEscapeSql(sRuleName)));
+            cDbHelper.ExecuteQuery(string.Format("delete from {0} where RuleName = '{1}'", cEnums.DatabaseTable.CustomRules.ToString(), fnEscapeSql(sRuleName.ToLower())));
             isDeleted = true;
 
         }
@@ -638,8 +638,7 @@ public sealed class SettingManager
         {
             cDbHelper = new ProfileStore(cDa.GetConnectionString());
 
-            // The name is stored in lower case, while DeleteRuleDetails matches the name as given,
-            // so a name with capital letters is not matched when deleting.
+            // The name is stored in lower case, as DeleteRuleDetails matches it.
             cDbHelper.InsertRecord(cEnums.DatabaseTable.CustomRules.ToString(),
                     new string[] { "RuleName", "IsAllowed" },
                     new byte[] { (byte) GetDatabaseFieldType.counter, (byte) GetDatabaseFieldType.BitField },
@@ -680,11 +679,11 @@ public sealed class SettingManager
 
             if (lsecondCount == 0)
             {
-                // Only RuleName is written and the name keeps its case; IsAllowed is left empty.
+                // The name keeps its case and the rule is stored enabled.
                 cDbHelper.InsertRecord(cEnums.DatabaseTable.CustomRules.ToString(),
-                   new string[] { "RuleName" },
-                   new byte[] { (byte) GetDatabaseFieldType.counter },
-                   new string[] { sRuleName }
+                   new string[] { "RuleName", "IsAllowed" },
+                   new byte[] { (byte) GetDatabaseFieldType.counter, (byte) GetDatabaseFieldType.BitField },
+                   new string[] { sRuleName, System.Convert.ToString(true) }
 
                );
                 IsExists = true;

@@ -101,6 +101,7 @@ public class RuleManagerTests
         Assert.Equal("", manager.GetDomainCss("nowhere.net"));
 
         Assert.Equal(@".ad-box\:hover" + Hide + @"div\[title=""50\%""\]:not(.keep)" + Hide, manager.GetDomainCustomCss("shop.example.com"));
+        Assert.Equal(@".ad-box\:hover" + Hide + @"div\[title=""50\%""\]:not(.keep)" + Hide, manager.GetDomainCustomCss("www.news.example.com"));
         Assert.Equal("", manager.GetDomainCustomCss("nowhere.net"));
     }
 
@@ -125,7 +126,8 @@ public class RuleManagerTests
         Assert.Equal("co.uk", manager.GetRootDomain("news.example.co.uk"));
         Assert.Equal("example.com", manager.GetRootDomain("https://example.com/path?q=1"));
         Assert.Equal("localhost", manager.GetRootDomain("localhost"));
-        Assert.Equal("aards.com", manager.GetRootDomain("awwwards.com"));
+        Assert.Equal("awwwards.com", manager.GetRootDomain("awwwards.com"));
+        Assert.Equal("example.com", manager.GetRootDomain("http://www.example.com"));
         Assert.Equal("", manager.GetRootDomain("http://exa mple.com"));
         Assert.Equal("", manager.GetRootDomain(null));
     }

@@ -112,8 +112,26 @@ public class SettingsStoreTests : System.IDisposable
 
         // A name already stored is refused.
         Assert.False(manager.InsertCustomRule("a.com##.ad"));
-        Assert.True(manager.InsertCustomRule("d.com##.ad"));
+        Assert.True(manager.InsertCustomRule("D.com##.ad"));
         Assert.Equal(2, Count("select count(*) from CustomRules"));
+        // A rule added by name is listed, enabled and with its case kept, beside the others.
+        rules = manager.LoadCustomRules();
+        Assert.Equal(new[] { "D.com##.ad", "a.com##.ad" }, rules.Select(r => r.sRuleName).ToArray());
+        Assert.True(rules[0].IsEnable);
+    }
+
+    [Fact]
+    public void RuleWithCapitalsIsUpdatedAndDeletedByTheNameAsTyped()
+    {
+        var manager = new SettingManager();
+        Assert.True(manager.InsertRuleDetails(new FilterRule { sRuleName = "Delta.ORG##.Box", IsEnable = true }, ""));
+        Assert.True(manager.UpdateRuleDetails(new FilterRule { sRuleName = "Delta.ORG##.Box", IsEnable = false }));
+        var rule = Assert.Single(manager.LoadCustomRules());
+        Assert.Equal("delta.org##.box", rule.sRuleName);
+        Assert.False(rule.IsEnable);
+
+        Assert.True(manager.DeleteRuleDetails("Delta.ORG##.Box"));
+        Assert.Empty(manager.LoadCustomRules());
     }
 
     [Fact]
