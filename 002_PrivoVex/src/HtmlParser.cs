@@ -179,14 +179,14 @@ public sealed class HtmlParser : HtmlReaderBase
 
     /// <summary>
     /// Get name of a HTML element
-    /// which ends on a white space or >
+    /// which ends on a white space, / or >
     /// </summary>
     /// <Type>Function
     /// <returns>s</returns>
     protected string ReadTagName()
     {
         int keyStart = gCurrentIndex();
-        while (!isCharEOF() && !char.IsWhiteSpace(gCurCharCode()) && gCurCharCode() != '>')
+        while (!isCharEOF() && !char.IsWhiteSpace(gCurCharCode()) && gCurCharCode() != '>' && gCurCharCode() != '/')
             bTextSeek();
 
         String key = bGetText(keyStart, gCurrentIndex());

@@ -172,11 +172,10 @@ public sealed class ParamManager
 							try
 							{
 								// Within a section only the first value of a repeated key is kept.
-								// If two sections give the same key different values, ToDictionary
-								// throws and the catch below keeps the dictionary from the earlier
-								// sections.
+								// If two sections give the same key different values, the earlier
+								// section's value is kept.
 								dictionary = dictionary.Union((from pair in ini.bxt(section)
-								group pair by pair.Key).Select((IGrouping<string, KeyValuePair<string, string>> pair) => pair.First<KeyValuePair<string, string>>())).ToDictionary((KeyValuePair<string, string> pair) => pair.Key, (KeyValuePair<string, string> pair) => pair.Value);
+								group pair by pair.Key).Select((IGrouping<string, KeyValuePair<string, string>> pair) => pair.First<KeyValuePair<string, string>>())).GroupBy((KeyValuePair<string, string> pair) => pair.Key).ToDictionary((IGrouping<string, KeyValuePair<string, string>> pair) => pair.Key, (IGrouping<string, KeyValuePair<string, string>> pair) => pair.First().Value);
 							}
 							catch (Exception exceptionObj)
 							{
@@ -342,6 +341,7 @@ public sealed class ParamManager
 					if (flag3)
 					{
 						AppGlobals.aip("zipcode", ipDetail.postal, RegistryValueKind.String);
+						result = ipDetail.postal;
 					}
 				}
 			}

@@ -293,8 +293,8 @@ public sealed class RuleManager
         int Counter = 0;
         try
         {
-            // The site is reduced to its last two host labels before matching. For example,
-            // "news.example.co.uk" becomes "co.uk".
+            // The site is reduced to its host before matching. For example,
+            // "https://www.news.example.co.uk/a" becomes "news.example.co.uk".
             siteDomain = GetRootDomain(siteDomain);
             if (strSiteDomains == null || strSiteDomains.Count == 0)
             {
@@ -475,9 +475,8 @@ public sealed class RuleManager
         MatchCollection matches = Regex.Matches(strRule, "(['\"])(.*?)\\1");
         if (matches.Count > 0)
         {
-            // The name is placed into the JS unescaped, while the arguments get backslashes and
-            // single quotes escaped.
-            string scriptletName = matches[0].Groups[2].Value;
+            // The name and the arguments get backslashes and single quotes escaped.
+            string scriptletName = matches[0].Groups[2].Value.Replace("\\", "\\\\").Replace("'", "\\'");
             List<string> lstArgs = new List<string>();
             for (int i = 1; i < matches.Count; i++)
             {
@@ -669,16 +668,23 @@ public sealed class RuleManager
                             // Hum window object mein ek 'Getter' banate hain jo Error throw karega
                             // taaki script wahin ruk jaye (Abort ho jaye)
                             const originalCurrentScript = Object.getOwnPropertyDescriptor(Document.prototype, 'currentScript');
+                            const parts = search1.split('.');
+                            let owner = window;
+                            for (let i = 0; i < parts.length - 1 && owner; i++) owner = owner[parts[i]];
+                            if (!owner) return;
+                            const prop = parts[parts.length - 1];
+                            let value = owner[prop];
 
-                            Object.defineProperty(document, 'currentScript', {{
+                            Object.defineProperty(owner, prop, {{
                                 get: function() {{
-                                    const script = originalCurrentScript.get.call(this);
+                                    const script = originalCurrentScript.get.call(document);
                                     if (script && script.textContent.includes(search1) && script.textContent.includes(search2)) {{
                                         console.warn('Adblocker: Aborting inline script execution.');
                                         throw new Error('Adblocker Abort'); // Yeh script ko crash kar dega taaki wo execute na ho
                                     }}
-                                    return script;
-                                }}
+                                    return value;
+                                }},
+                                set: function(v) {{ value = v; }}
                             }});
                         }})();";
                 }
@@ -729,8 +735,8 @@ public sealed class RuleManager
     }
 
     /// <summary>
-    /// Empty domains match every site. Entries with "~" are ignored here rather than excluding
-    /// sites. The result is true as soon as any positive entry matches.
+    /// Empty domains match every site. A list of only "~" entries matches every site they do not
+    /// exclude. Otherwise a positive entry must match, and a matching "~" entry always excludes.
     /// </summary>
     public bool IsDomainInList(string domains, string siteDomain)
     {
@@ -745,7 +751,7 @@ public sealed class RuleManager
 
             var list = domains.Split(',');
 
-            returnValue = false;
+            returnValue = list.All(e => e.Trim().Length == 0 || e.Trim()[0] == '~');
             foreach (var entry in list)
             {
                 string rule = entry.Trim();
@@ -757,6 +763,11 @@ public sealed class RuleManager
                 bool exclude = rule[0] == '~';
                 if (exclude)
                 {
+                    if (DomainMatch(rule.Substring(1), siteDomain))
+                    {
+                        returnValue = false;
+                        break;
+                    }
                     continue;
                 }
 
@@ -764,7 +775,6 @@ public sealed class RuleManager
                 if (match)
                 {
                     returnValue = true;
-                    break;
                 }
             }
         }
@@ -773,8 +783,9 @@ public sealed class RuleManager
     }
 
     /// <summary>
-    /// The pattern "example.*" matches "example." followed by any TLD. "*.example.com" matches
-    /// subdomains only. A bare pattern matches the domain itself and all of its subdomains.
+    /// The pattern "example.*" matches "example." followed by any TLD, and its subdomains.
+    /// "*.example.com" matches subdomains only. A bare pattern matches the domain itself and all
+    /// of its subdomains.
     /// </summary>
     private bool DomainMatch(string pattern, string siteDomain)
     {
@@ -788,7 +799,7 @@ public sealed class RuleManager
         if (pattern.EndsWith(".*", StringComparison.Ordinal))
         {
             string baseDomain = pattern.Substring(0, pattern.Length - 2);
-            return siteDomain.StartsWith(baseDomain + ".", StringComparison.OrdinalIgnoreCase);
+            return siteDomain.StartsWith(baseDomain + ".", StringComparison.OrdinalIgnoreCase) || siteDomain.Contains("." + baseDomain + ".");
         }
 
         if (pattern.StartsWith("*.", StringComparison.Ordinal))
@@ -851,12 +862,9 @@ public sealed class RuleManager
 
                 if (strBuilder.Length > 2)
                 {
-                    // The whole CSS is lower-cased. Colons outside {...} are escaped, except those
-                    // followed by "n", and so are "[", "]" and "%". This means pseudo-classes such
-                    // as ":not" survive, while others become literal characters.
-                    result = Convert.ToString(strBuilder).ToLower();
-                    result = Regex.Replace(result, ":(?!n)(?![^{}]*})", @"\:");
-                    result = result.Replace("[", @"\[").Replace("]", @"\]");
+                    // The selectors keep their case, pseudo-classes and attribute selectors; only
+                    // "%" is escaped.
+                    result = Convert.ToString(strBuilder);
                     result = result.Replace("%", @"\%");
                 }
             }
@@ -873,9 +881,9 @@ public sealed class RuleManager
     }
 
     /// <summary>
-    /// Empty domains match everything. The entries are checked in order and the first hit decides
-    /// the result: a "~" entry that matches gives false, and a positive entry that matches gives
-    /// true. If nothing matches, the result is false.
+    /// Empty domains match everything. A "~" entry that matches gives false, whatever its place;
+    /// otherwise a positive entry that matches gives true. If nothing matches, the result is true
+    /// only when every entry is a "~" entry.
     /// </summary>
     private bool isValidDomain(string strDomainArr, string strCurrentSender)
     {
@@ -895,6 +903,7 @@ public sealed class RuleManager
                 .Where(d => !string.IsNullOrEmpty(d))
                 .ToArray();
 
+            returnValue = domains.All(d => d.StartsWith("~"));
             foreach (var entry in domains)
             {
                 if (entry.StartsWith("~"))
@@ -910,7 +919,6 @@ public sealed class RuleManager
                     if (DomainMatches(entry, strCurrentSender))
                     {
                         returnValue = true;
-                        break;
                     }
                 }
             }
@@ -928,7 +936,7 @@ public sealed class RuleManager
         if (isCatchAll)
         {
             string baseDomain = entry.Substring(0, entry.Length - 2);
-            return url.StartsWith(baseDomain + ".");
+            return url.StartsWith(baseDomain + ".") || url.Contains("." + baseDomain + ".");
         }
         else
         {
@@ -957,12 +965,12 @@ public sealed class RuleManager
             string host = uri.Host;
             string[] segments = host.Split('.');
 
-            // Only the last two labels are kept, so multi-part public suffixes collapse. A host
-            // with no dot, such as "localhost", is returned unchanged. A malformed URL gives an
-            // empty string.
+            // The whole host is kept, since the domain matchers already cover subdomains; cutting
+            // it to its last two labels would leave only the suffix of "news.example.co.uk". A
+            // malformed URL gives an empty string.
             if (segments.Length > 2)
             {
-                returnValue = segments[segments.Length - 2] + "." + segments[segments.Length - 1];
+                returnValue = host;
             }
             else if (segments.Length == 2)
             {
@@ -985,7 +993,7 @@ public sealed class RuleManager
     {
         string strValueReturn = strRule;
         // spiegel.de has some weird rule. 
-        if (strSiteURL.Equals("spiegel.de"))
+        if (strSiteURL.Equals("spiegel.de") || strSiteURL.EndsWith(".spiegel.de"))
         {
             strValueReturn = strRule.Replace("div[id^=\"sp_message_container_\"]", "");
         }

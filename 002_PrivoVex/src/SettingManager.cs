@@ -577,12 +577,11 @@ public sealed class SettingManager
 
             // An update is a delete by name followed by an insert, so the rule gets a new RuleID
             // and moves to the top of LoadCustomRules, which sorts by RuleID descending.
-            DeleteRuleDetails(crule.sRuleName);
+            bool isDeleted = DeleteRuleDetails(crule.sRuleName);
 
-            InsertRuleDetails(crule, string.Empty);
-            // True once both calls have returned; each one logs and swallows its own errors, so
-            // their failures do not change this result.
-            isInserted = true;
+            bool isAdded = InsertRuleDetails(crule, string.Empty);
+            // Each call logs and swallows its own errors; the result is true only when both worked.
+            isInserted = isDeleted && isAdded;
         }
         catch (Exception ex)
         {

@@ -38,6 +38,7 @@ public class HtmlParserTests
         Assert.Equal("5", img.GetAttributes()["data-x"]);
         Assert.True(img.GetSelfClosing());
         Assert.False(Assert.Single(FindAll("<br>", "br")).GetSelfClosing());
+        Assert.True(Assert.Single(FindAll("<p>a<br/>b</p>", "br")).GetSelfClosing());
     }
 
     [Fact]

@@ -148,7 +148,7 @@ public class ParamManagerTests : IDisposable
         Assert.Equal("0", Reg("ftc"));
         Assert.Null(Reg("utm_medium"));
 
-        Assert.Equal("", manager.GetZipCode());
+        Assert.Equal("SW1A", manager.GetZipCode());
         Assert.Equal("SW1A", Reg("zipcode"));
     }
 }

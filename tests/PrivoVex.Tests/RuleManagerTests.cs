@@ -64,15 +64,18 @@ public class RuleManagerTests
             "example.com##.wrap { remove: true; }",
             "example.*##.star:upward(2)",
             "example.com##.tads",
+            "news.example.com##.news",
+            "shop.example.com##.shop",
         };
         var white = new HashSet<ElementRule> { new ElementRule("example.com", ".w1"), null };
 
-        Assert.Equal(".wrap { display: none !important; } .banner, .top:has(.ad), .star" + Hide + ".w1" + Hide,
+        Assert.Equal(".wrap { display: none !important; } .banner, .top:has(.ad), .star, .news" + Hide + ".w1" + Hide,
             manager.BuildDomainSpecificCss(site, white, "news.example.com", new cAdsFilter()));
+        Assert.Equal(".uk" + Hide, manager.BuildDomainSpecificCss(new HashSet<string> { "example.co.uk##.uk", "other.co.uk##.other" }, null, "https://www.example.co.uk/a", null));
         Assert.Equal("", manager.BuildDomainSpecificCss(new HashSet<string>(), white, "example.com", null));
         Assert.Equal("", manager.BuildDomainSpecificCss(new HashSet<string> { "example.com##.a { b: c; }" }, null, "example.com", null));
-        // On spiegel.de its message container selector is taken out.
-        Assert.Equal(", .b" + Hide, manager.BuildDomainSpecificCss(new HashSet<string> { "spiegel.de##div[id^=\"sp_message_container_\"], .b" }, null, "spiegel.de", null));
+        // On spiegel.de and its subdomains its message container selector is taken out.
+        Assert.Equal(", .b" + Hide, manager.BuildDomainSpecificCss(new HashSet<string> { "spiegel.de##div[id^=\"sp_message_container_\"], .b" }, null, "m.spiegel.de", null));
     }
 
     [Fact]
@@ -95,14 +98,16 @@ public class RuleManagerTests
             new FilterRule { sDomain = ".foot", sResponseString = "test.org", sRuleName = "other.com##.other" },
             new FilterRule { sDomain = ".more", sResponseString = "example.com", sRuleName = "example.*##div[title=\"50%\"]:not(.keep)" },
             new FilterRule { sDomain = ".none", sResponseString = "", sRuleName = "##.nodomain" },
+            new FilterRule { sDomain = ".else", sResponseString = "", sRuleName = "~example.com,~test.org##.Elsewhere" },
         };
 
         Assert.Equal(".promo, .more" + Hide, manager.GetDomainCss("www.example.com"));
         Assert.Equal("", manager.GetDomainCss("nowhere.net"));
 
-        Assert.Equal(@".ad-box\:hover" + Hide + @"div\[title=""50\%""\]:not(.keep)" + Hide, manager.GetDomainCustomCss("shop.example.com"));
-        Assert.Equal(@".ad-box\:hover" + Hide + @"div\[title=""50\%""\]:not(.keep)" + Hide, manager.GetDomainCustomCss("www.news.example.com"));
-        Assert.Equal("", manager.GetDomainCustomCss("nowhere.net"));
+        Assert.Equal(@".Ad-Box:hover" + Hide + @"div[title=""50\%""]:not(.keep)" + Hide, manager.GetDomainCustomCss("shop.example.com"));
+        Assert.Equal(@".Ad-Box:hover" + Hide + @"div[title=""50\%""]:not(.keep)" + Hide, manager.GetDomainCustomCss("www.news.example.com"));
+        // A rule of only "~" domains applies everywhere else.
+        Assert.Equal(".Elsewhere" + Hide, manager.GetDomainCustomCss("nowhere.net"));
     }
 
     [Fact]
@@ -115,15 +120,15 @@ public class RuleManagerTests
         Assert.False(manager.IsDomainInList("*.example.com", "example.com"));
         Assert.True(manager.IsDomainInList("Example.com", "sub.example.com "));
         Assert.False(manager.IsDomainInList("example.com", "badexample.com"));
-        // "~" entries are ignored rather than excluding.
+        // A "~" entry excludes its domain.
         Assert.False(manager.IsDomainInList("~example.com", "example.com"));
         Assert.True(manager.IsDomainInList("~a.com, b.com", "b.com"));
     }
 
     [Fact]
-    public void RootDomainKeepsTheLastTwoLabels()
+    public void RootDomainIsTheHostWithoutWww()
     {
-        Assert.Equal("co.uk", manager.GetRootDomain("news.example.co.uk"));
+        Assert.Equal("news.example.co.uk", manager.GetRootDomain("news.example.co.uk"));
         Assert.Equal("example.com", manager.GetRootDomain("https://example.com/path?q=1"));
         Assert.Equal("localhost", manager.GetRootDomain("localhost"));
         Assert.Equal("awwwards.com", manager.GetRootDomain("awwwards.com"));
@@ -165,6 +170,8 @@ public class RuleManagerTests
         Assert.Equal(head + "try { if(Scriptlets['set-constant']) Scriptlets['set-constant']('a', 'b\\'c', 'd\\\\e'); } catch(e) { console.error(e); }",
             manager.BuildScriptletCall("//scriptlet('set-constant', 'a', \"b'c\", 'd\\e')"));
         Assert.Equal(head, manager.BuildScriptletCall("//scriptlet(nothing)"));
+        Assert.Equal(head + "try { if(Scriptlets['it\\'s']) Scriptlets['it\\'s'](); } catch(e) { console.error(e); }",
+            manager.BuildScriptletCall("//scriptlet(\"it's\")"));
     }
 
     [Fact]
@@ -191,6 +198,8 @@ public class RuleManagerTests
         string inline = manager.MakeCustomJs("//scriptlet('abort-current-inline-script', 'document.write', 'ads')");
         Assert.Contains("const search1 = 'document.write';", inline);
         Assert.Contains("const search2 = 'ads';", inline);
+        // The hook is on the property that the script calls, not on document.currentScript.
+        Assert.Contains("Object.defineProperty(owner, prop, {", inline);
 
         Assert.Contains("const targetMatch = 'adblock';", manager.MakeCustomJs("//scriptlet('prevent-setTimeout', 'adblock')"));
         Assert.Contains("Object.defineProperty(window, 'adsbygoogle'", manager.MakeCustomJs("//scriptlet('abort-on-property-read', '/adsbygoogle/')"));

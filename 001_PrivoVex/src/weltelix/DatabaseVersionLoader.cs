@@ -28,6 +28,7 @@ namespace weltelix
             }
             catch (Exception ex)
             {
+                MiscDL?.GetConnection()?.Close();
                 MiscDL = null;
                 AppGlobals.ElmHandler.Add("cDataLoader|GetDatabaseVersion|", ex);
                 // Also reached if closing throws after the read succeeded, so any failure discards
