@@ -993,7 +993,7 @@ public sealed class RuleManager
     {
         string strValueReturn = strRule;
         // spiegel.de has some weird rule. 
-        if (strSiteURL.Equals("spiegel.de") || strSiteURL.EndsWith(".spiegel.de"))
+        if (DomainMatch("spiegel.de", strSiteURL))
         {
             strValueReturn = strRule.Replace("div[id^=\"sp_message_container_\"]", "");
         }
