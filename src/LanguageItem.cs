@@ -20,12 +20,12 @@ public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
 			bool result = isSelected;
 			return result;
 		}
-		// Every setter raises a change notification through bpu even when the new value equals the
+		// Every setter raises a change notification through OnPropertyChanged even when the new value equals the
 		// old one, so bound views refresh on each assignment.
 		set
 		{
 			isSelected = value;
-			bpu("IsSelected");
+			OnPropertyChanged("IsSelected");
 		}
 	}
 
@@ -39,7 +39,7 @@ public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
 		set
 		{
 			langCode = value;
-			bpu("sLangCode");
+			OnPropertyChanged("sLangCode");
 		}
 	}
 
@@ -53,7 +53,7 @@ public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
 		set
 		{
 			language = value;
-			bpu("sLanguage");
+			OnPropertyChanged("sLanguage");
 		}
 	}
 
@@ -67,7 +67,7 @@ public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
 		set
 		{
 			langId = value;
-			bpu("LangID");
+			OnPropertyChanged("LangID");
 		}
 	}
 
@@ -81,7 +81,7 @@ public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
 		set
 		{
 			imagePath = value;
-			bpu("sImagePath");
+			OnPropertyChanged("sImagePath");
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using App;
 using App.Licensing;
 using PrivoVex.Base;
 using Xunit;
@@ -34,11 +35,11 @@ public class LicensingTests
     public void CommandRunsItsActionAndAsksItsPredicate()
     {
         object ran = null;
-        var command = new em(p => ran = p, p => (int)p > 1);
+        var command = new RelayCommand(p => ran = p, p => (int)p > 1);
         Assert.False(command.CanExecute(1));
         Assert.True(command.CanExecute(2));
         command.Execute(7);
         Assert.Equal(7, ran);
-        Assert.True(new em(p => { }, null).CanExecute(null));
+        Assert.True(new RelayCommand(p => { }, null).CanExecute(null));
     }
 }

@@ -7,7 +7,7 @@ namespace App.Licensing
     /// <summary>
     /// Drives the spinner: the arc's end angle moves on a timer, round the ring and over again.
     /// </summary>
-    public sealed class CircularProgressBarViewModel : nh
+    public sealed class CircularProgressBarViewModel : ViewModelBase
     {
         private const double StepDegrees = 6d;
 
@@ -33,8 +33,8 @@ namespace App.Licensing
             private set
             {
                 angle = value;
-                adh("Angle");
-                adh("IsLargeArc");
+                OnPropertyChanged("Angle");
+                OnPropertyChanged("IsLargeArc");
             }
         }
 

@@ -5,7 +5,7 @@ namespace App.Licensing
     using PrivoVex.Base;
     using System.Windows;
 
-    public sealed class TrayTrialExpiredViewModel : nh
+    public sealed class TrayTrialExpiredViewModel : ViewModelBase
     {
         public TrayTrialExpiredViewModel()
         {
@@ -13,17 +13,17 @@ namespace App.Licensing
             // actual subscription expiry.
             if (AppGlobals.oRegDetails.RegStatus() == eRegStats.TrialExpired)
             {
-                sAppStatus = gs.bgt("IDS_TRIAL_EXPIRED");
+                sAppStatus = Strings.GetString("IDS_TRIAL_EXPIRED");
             }
             else
             {
-                sAppStatus = gs.bgt("IDS_SUBSCRIPTION_EXPIRED");
+                sAppStatus = Strings.GetString("IDS_SUBSCRIPTION_EXPIRED");
             }
         }
 
         string appStatus;
         /// <summary>
-        /// The name passed to adh must match this property name exactly, or bindings to it will not
+        /// The name passed to OnPropertyChanged must match this property name exactly, or bindings to it will not
         /// refresh.
         /// </summary>
         public string sAppStatus
@@ -35,7 +35,7 @@ namespace App.Licensing
             set
             {
                 appStatus = value;
-                adh("sAppStatus");
+                OnPropertyChanged("sAppStatus");
             }
         }
 
@@ -45,7 +45,7 @@ namespace App.Licensing
             {
                 // Each read builds a new command object, so bound controls get a fresh instance
                 // rather than a shared one.
-                return new em(ShowSettingExecute, parameter => CanExecute);
+                return new RelayCommand(ShowSettingExecute, parameter => CanExecute);
             }
         }
 
@@ -53,7 +53,7 @@ namespace App.Licensing
         {
             get
             {
-                return new em(ExtendFreeTrialExecute, parameter => CanExecute);
+                return new RelayCommand(ExtendFreeTrialExecute, parameter => CanExecute);
             }
         }
 
@@ -65,9 +65,9 @@ namespace App.Licensing
         {
             try
             {
-                br.ahc("TrayTrialExp");
-                br.ahe();
-                ((Illi1lIi11i1)l1lilliIililI.fbr.DataContext).ebc(cEnumsAll.AppScreen.Settings, eRegStats.Free, false, null, false, ili11llIlill.I1iIil1Il1II.AllGeneralSetting, cEnumsAll.aax.Menu);
+                WindowManager.CloseWindows("TrayTrialExp");
+                WindowManager.ShowMainWindow();
+                ((MainViewModel)MainWindow.Current.DataContext).Navigate(cEnumsAll.AppScreen.Settings, eRegStats.Free, false, null, false, SettingsNavigation.SettingSection.AllGeneralSetting, cEnumsAll.NavigationSource.Menu);
             }
             catch (Exception ex)
             {
@@ -83,9 +83,9 @@ namespace App.Licensing
         {
             try
             {
-                br.ahc("TrayTrialExp");
-                ((Illi1lIi11i1)l1lilliIililI.fbr.DataContext).ebc(cEnumsAll.AppScreen.InAppScreen, eRegStats.Free, false, null, false, ili11llIlill.I1iIil1Il1II.GeneralSetting, cEnumsAll.aax.Menu);
-                br.ahe();
+                WindowManager.CloseWindows("TrayTrialExp");
+                ((MainViewModel)MainWindow.Current.DataContext).Navigate(cEnumsAll.AppScreen.InAppScreen, eRegStats.Free, false, null, false, SettingsNavigation.SettingSection.GeneralSetting, cEnumsAll.NavigationSource.Menu);
+                WindowManager.ShowMainWindow();
             }
             catch (Exception ex)
             {

@@ -67,7 +67,7 @@ namespace PrivoVex.Base
         /// <summary>
         /// Where a navigation was asked from.
         /// </summary>
-        public enum aax
+        public enum NavigationSource
         {
             Menu
         }

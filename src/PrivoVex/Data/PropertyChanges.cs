@@ -17,7 +17,5 @@ namespace PrivoVex.Data
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
-
-        protected void bpu(string propertyName) => OnPropertyChanged(propertyName);
     }
 }

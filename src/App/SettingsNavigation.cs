@@ -1,0 +1,17 @@
+namespace App
+{
+    /// <summary>
+    /// Settings navigation.
+    /// </summary>
+    public sealed class SettingsNavigation
+    {
+        /// <summary>
+        /// The settings section to show.
+        /// </summary>
+        public enum SettingSection
+        {
+            GeneralSetting,
+            AllGeneralSetting
+        }
+    }
+}
