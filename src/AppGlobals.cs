@@ -22,9 +22,9 @@ public static class AppGlobals
     internal const string RegistryKeyPath = @"Software\PrivoVex";
 
     /// <summary>
-    /// The second store that aiq writes, under HKEY_CURRENT_USER.
+    /// The install key that SetInstallRegistryValue writes, under HKEY_CURRENT_USER.
     /// </summary>
-    internal const string SecondRegistryKeyPath = @"Software\PrivoVex\Install";
+    internal const string InstallRegistryKeyPath = @"Software\PrivoVex\Install";
 
     private const string LogFileName = "PrivoVex.log";
 
@@ -82,30 +82,22 @@ public static class AppGlobals
     }
 
     /// <summary>
-    /// GetRegistryValue under the name the parameter code uses.
-    /// </summary>
-    public static T ain<T>(string sName, T defaultValue)
-    {
-        return GetRegistryValue(sName, defaultValue);
-    }
-
-    /// <summary>
     /// Writes a value to the program's registry key.
     /// </summary>
-    public static void aip(string sName, object value, RegistryValueKind kind)
+    public static void SetRegistryValue(string sName, object value, RegistryValueKind kind)
     {
-        SetRegistryValue(RegistryKeyPath, sName, value, kind);
+        WriteRegistryValue(RegistryKeyPath, sName, value, kind);
     }
 
     /// <summary>
-    /// Writes a value to the second store.
+    /// Writes a value to the install key.
     /// </summary>
-    public static void aiq(string sName, object value, RegistryValueKind kind)
+    public static void SetInstallRegistryValue(string sName, object value, RegistryValueKind kind)
     {
-        SetRegistryValue(SecondRegistryKeyPath, sName, value, kind);
+        WriteRegistryValue(InstallRegistryKeyPath, sName, value, kind);
     }
 
-    private static void SetRegistryValue(string sKeyPath, string sName, object value, RegistryValueKind kind)
+    private static void WriteRegistryValue(string sKeyPath, string sName, object value, RegistryValueKind kind)
     {
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(sKeyPath))
         {
@@ -116,31 +108,31 @@ public static class AppGlobals
     /// <summary>
     /// Address of the country-code service (setting "urlcc").
     /// </summary>
-    public static string alf()
+    public static string GetCountryCodeUrl()
     {
-        return ain<string>("urlcc", "https://cc.example/ProductPrice.svc/GetCountryCode");
+        return GetRegistryValue<string>("urlcc", "https://cc.example/ProductPrice.svc/GetCountryCode");
     }
 
     /// <summary>
     /// Address of the public-address service (setting "urlip").
     /// </summary>
-    public static string alb()
+    public static string GetIpUrl()
     {
-        return ain<string>("urlip", "https://cc.example/ProductPrice.svc/GetIP");
+        return GetRegistryValue<string>("urlip", "https://cc.example/ProductPrice.svc/GetIP");
     }
 
     /// <summary>
     /// Address of the folder of parameter files, ending in '/' (setting "urlparams").
     /// </summary>
-    public static string alg()
+    public static string GetParamsUrl()
     {
-        return ain<string>("urlparams", "https://cc.example/params/");
+        return GetRegistryValue<string>("urlparams", "https://cc.example/params/");
     }
 
     /// <summary>
     /// The local file that a downloaded parameter file is saved to.
     /// </summary>
-    public static string aiv()
+    public static string GetParamsFilePath()
     {
         return Path.Combine(new AppDataLocator().GetAppDataPath(), "params.ini");
     }
@@ -174,27 +166,16 @@ public static class AppGlobals
     }
 
     /// <summary>
-    /// The parameter code's log, and its text file writer.
+    /// The parameter code's log.
     /// </summary>
-    public static class afx
+    public static class TextLog
     {
-        public static void atq(string sFormat, params object[] args)
+        public static void Write(string sFormat, params object[] args)
         {
             WriteLogLine(args.Length == 0 ? sFormat : string.Format(CultureInfo.InvariantCulture, sFormat, args));
         }
 
-        public static void atq(string sText, Exception ex) => ElmHandler.Add(sText, ex);
-
-        /// <summary>
-        /// Writes the text to the file, after what it holds when append is true.
-        /// </summary>
-        public static void atr(string sText, string sPath, bool bAppend)
-        {
-            if (bAppend)
-                File.AppendAllText(sPath, sText);
-            else
-                File.WriteAllText(sPath, sText);
-        }
+        public static void Write(string sText, Exception ex) => ElmHandler.Add(sText, ex);
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ public sealed class IniParser
     /// <summary>
     /// The section names in file order.
     /// </summary>
-    public List<string> vg()
+    public List<string> GetSections()
     {
         return new List<string>(lstSections);
     }
@@ -47,7 +47,7 @@ public sealed class IniParser
     /// <summary>
     /// The key/value pairs of a section in file order, repeated keys kept.
     /// </summary>
-    public List<KeyValuePair<string, string>> bxt(string sSection)
+    public List<KeyValuePair<string, string>> GetKeyValuePairs(string sSection)
     {
         List<KeyValuePair<string, string>> pairs;
         return dicSections.TryGetValue(sSection, out pairs) ? new List<KeyValuePair<string, string>>(pairs) : new List<KeyValuePair<string, string>>();

@@ -10,7 +10,7 @@ public sealed class WebFetcher
     /// <summary>
     /// An HTTP GET: true, with the body, when it succeeds; false, with an empty text, otherwise.
     /// </summary>
-    public bool axo(string sUrl, out string sText)
+    public bool TryDownloadString(string sUrl, out string sText)
     {
         sText = string.Empty;
         try
@@ -23,7 +23,7 @@ public sealed class WebFetcher
         }
         catch (Exception ex)
         {
-            AppGlobals.afx.atq("WebFetcher|axo|" + sUrl, ex);
+            AppGlobals.TextLog.Write("WebFetcher|TryDownloadString|" + sUrl, ex);
             return false;
         }
     }

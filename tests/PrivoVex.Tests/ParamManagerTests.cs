@@ -40,7 +40,7 @@ public class ParamManagerTests : IDisposable
 
     private static object Reg(string name) => TestEnv.GetRegistry(name);
 
-    private static object Second(string name) => TestEnv.GetRegistry(name, AppGlobals.SecondRegistryKeyPath);
+    private static object Install(string name) => TestEnv.GetRegistry(name, AppGlobals.InstallRegistryKeyPath);
 
     private void WriteParams(string text) => File.WriteAllText(Path.Combine(paramsFolder, "127_0_0_1.txt"), text);
 
@@ -84,9 +84,9 @@ public class ParamManagerTests : IDisposable
     {
         manager.SetIpAddress();
         Assert.Equal("127_0_0_1", Reg("xip"));
-        Assert.Equal("127_0_0_1", Second("xip"));
+        Assert.Equal("127_0_0_1", Install("xip"));
         Assert.NotEqual("", Reg("xdt"));
-        Assert.Equal("0", Second("ftc"));
+        Assert.Equal("0", Install("ftc"));
         Assert.Equal("uk", Reg("cd"));
     }
 
@@ -103,16 +103,16 @@ public class ParamManagerTests : IDisposable
         Assert.Equal("camp1", Reg("utm_campaign"));
         Assert.Equal("src1", Reg("utm_source"));
         Assert.Equal("pix", Reg("p"));
-        Assert.Equal("pix", Second("p"));
+        Assert.Equal("pix", Install("p"));
         Assert.Equal("med", Reg("utm_medium"));
-        Assert.Equal("pub", Second("utm_pubid"));
+        Assert.Equal("pub", Install("utm_pubid"));
         Assert.Equal(2, Reg("showpriceplan"));
         Assert.Equal(0, Reg("hdinstpg"));
         Assert.Equal(1, Reg("hdunistpg"));
         Assert.Equal("g1", Reg("gclid"));
         Assert.Equal("", Reg("vb"));
         Assert.Equal("1", Reg("ftc"));
-        Assert.Equal("1", Second("ftc"));
+        Assert.Equal("1", Install("ftc"));
         Assert.Equal("127_0_0_1", Reg("xip"));
     }
 
@@ -123,7 +123,7 @@ public class ParamManagerTests : IDisposable
         manager.DownloadAllRuntimeParams2();
         Assert.Null(Reg("utm_campaign"));
         Assert.Null(Reg("utm_source"));
-        Assert.Null(Second("p"));
+        Assert.Null(Install("p"));
         Assert.Equal("med", Reg("utm_medium"));
         Assert.Equal(3, Reg("showpriceplan"));
         Assert.Equal("1", Reg("ftc"));
