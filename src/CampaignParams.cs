@@ -1,7 +1,5 @@
 /// <summary>
-/// The campaign parameters of a parameter file. Each name pairs a no-argument getter with a
-/// one-argument setter; the int setters bmf, bmg and bmh hold showpriceplan, hdinstpg and
-/// hdunistpg, which cid, cie and cif read back.
+/// The campaign parameters of a parameter file, each with a getter and a setter.
 /// </summary>
 public sealed class CampaignParams
 {
@@ -56,12 +54,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// utm_source
 	/// </summary>
-	public string bme()
+	public string GetUtmSource()
 	{
 		return this._UtmSource;
 	}
 
-	public void bme(string value)
+	public void SetUtmSource(string value)
 	{
 		this._UtmSource = value;
 	}
@@ -69,12 +67,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// utm_campaign
 	/// </summary>
-	public string bmf()
+	public string GetUtmCampaign()
 	{
 		return this._UtmCampaign;
 	}
 
-	public void bmf(string value)
+	public void SetUtmCampaign(string value)
 	{
 		this._UtmCampaign = value;
 	}
@@ -82,12 +80,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// utm_pubid
 	/// </summary>
-	public string bmg()
+	public string GetUtmPubId()
 	{
 		return this._UtmPubId;
 	}
 
-	public void bmg(string value)
+	public void SetUtmPubId(string value)
 	{
 		this._UtmPubId = value;
 	}
@@ -95,12 +93,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// utm_medium
 	/// </summary>
-	public string bmh()
+	public string GetUtmMedium()
 	{
 		return this._UtmMedium;
 	}
 
-	public void bmh(string value)
+	public void SetUtmMedium(string value)
 	{
 		this._UtmMedium = value;
 	}
@@ -108,12 +106,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// at
 	/// </summary>
-	public string bmi()
+	public string GetAt()
 	{
 		return this._At;
 	}
 
-	public void bmi(string value)
+	public void SetAt(string value)
 	{
 		this._At = value;
 	}
@@ -121,12 +119,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// ctx
 	/// </summary>
-	public string bmj()
+	public string GetCtx()
 	{
 		return this._Ctx;
 	}
 
-	public void bmj(string value)
+	public void SetCtx(string value)
 	{
 		this._Ctx = value;
 	}
@@ -134,12 +132,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// plt
 	/// </summary>
-	public string bmk()
+	public string GetPlt()
 	{
 		return this._Plt;
 	}
 
-	public void bmk(string value)
+	public void SetPlt(string value)
 	{
 		this._Plt = value;
 	}
@@ -147,12 +145,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// va
 	/// </summary>
-	public string bml()
+	public string GetVa()
 	{
 		return this._Va;
 	}
 
-	public void bml(string value)
+	public void SetVa(string value)
 	{
 		this._Va = value;
 	}
@@ -160,12 +158,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// lpid
 	/// </summary>
-	public string bmm()
+	public string GetLpId()
 	{
 		return this._LpId;
 	}
 
-	public void bmm(string value)
+	public void SetLpId(string value)
 	{
 		this._LpId = value;
 	}
@@ -173,12 +171,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// btnid
 	/// </summary>
-	public string bmn()
+	public string GetBtnId()
 	{
 		return this._BtnId;
 	}
 
-	public void bmn(string value)
+	public void SetBtnId(string value)
 	{
 		this._BtnId = value;
 	}
@@ -186,12 +184,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// vb
 	/// </summary>
-	public string bmo()
+	public string GetVb()
 	{
 		return this._Vb;
 	}
 
-	public void bmo(string value)
+	public void SetVb(string value)
 	{
 		this._Vb = value;
 	}
@@ -199,12 +197,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// vc
 	/// </summary>
-	public string bmp()
+	public string GetVc()
 	{
 		return this._Vc;
 	}
 
-	public void bmp(string value)
+	public void SetVc(string value)
 	{
 		this._Vc = value;
 	}
@@ -212,12 +210,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// referurl
 	/// </summary>
-	public string bmq()
+	public string GetReferUrl()
 	{
 		return this._ReferUrl;
 	}
 
-	public void bmq(string value)
+	public void SetReferUrl(string value)
 	{
 		this._ReferUrl = value;
 	}
@@ -225,12 +223,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// p
 	/// </summary>
-	public string bmr()
+	public string GetPixel()
 	{
 		return this._Pixel;
 	}
 
-	public void bmr(string value)
+	public void SetPixel(string value)
 	{
 		this._Pixel = value;
 	}
@@ -238,12 +236,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// utm_context
 	/// </summary>
-	public string bms()
+	public string GetUtmContext()
 	{
 		return this._UtmContext;
 	}
 
-	public void bms(string value)
+	public void SetUtmContext(string value)
 	{
 		this._UtmContext = value;
 	}
@@ -251,12 +249,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// uidn
 	/// </summary>
-	public string bmt()
+	public string GetUidn()
 	{
 		return this._Uidn;
 	}
 
-	public void bmt(string value)
+	public void SetUidn(string value)
 	{
 		this._Uidn = value;
 	}
@@ -264,12 +262,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// pxlsource
 	/// </summary>
-	public string bmu()
+	public string GetPxlSource()
 	{
 		return this._PxlSource;
 	}
 
-	public void bmu(string value)
+	public void SetPxlSource(string value)
 	{
 		this._PxlSource = value;
 	}
@@ -277,12 +275,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// os
 	/// </summary>
-	public string bmv()
+	public string GetOs()
 	{
 		return this._Os;
 	}
 
-	public void bmv(string value)
+	public void SetOs(string value)
 	{
 		this._Os = value;
 	}
@@ -290,12 +288,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// msclkid
 	/// </summary>
-	public string bmw()
+	public string GetMsClkId()
 	{
 		return this._MsClkId;
 	}
 
-	public void bmw(string value)
+	public void SetMsClkId(string value)
 	{
 		this._MsClkId = value;
 	}
@@ -303,12 +301,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// gclid
 	/// </summary>
-	public string bmx()
+	public string GetGClId()
 	{
 		return this._GClId;
 	}
 
-	public void bmx(string value)
+	public void SetGClId(string value)
 	{
 		this._GClId = value;
 	}
@@ -316,12 +314,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// fbclid
 	/// </summary>
-	public string bmy()
+	public string GetFbClId()
 	{
 		return this._FbClId;
 	}
 
-	public void bmy(string value)
+	public void SetFbClId(string value)
 	{
 		this._FbClId = value;
 	}
@@ -329,12 +327,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// showpriceplan
 	/// </summary>
-	public int cid()
+	public int GetShowPricePlan()
 	{
 		return this._ShowPricePlan;
 	}
 
-	public void bmf(int value)
+	public void SetShowPricePlan(int value)
 	{
 		this._ShowPricePlan = value;
 	}
@@ -342,12 +340,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// hdinstpg
 	/// </summary>
-	public int cie()
+	public int GetHdInstPg()
 	{
 		return this._HdInstPg;
 	}
 
-	public void bmg(int value)
+	public void SetHdInstPg(int value)
 	{
 		this._HdInstPg = value;
 	}
@@ -355,12 +353,12 @@ public sealed class CampaignParams
 	/// <summary>
 	/// hdunistpg
 	/// </summary>
-	public int cif()
+	public int GetHdUnistPg()
 	{
 		return this._HdUnistPg;
 	}
 
-	public void bmh(int value)
+	public void SetHdUnistPg(int value)
 	{
 		this._HdUnistPg = value;
 	}
