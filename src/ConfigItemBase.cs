@@ -27,8 +27,7 @@ public abstract class ConfigItemBase
 
 	public bool GetBoolValue()
 	{
-		bool result = boolValue;
-		return result;
+		return boolValue;
 	}
 
 	protected void SetBoolValue(bool value)
@@ -38,8 +37,7 @@ public abstract class ConfigItemBase
 
 	public string GetStringValue()
 	{
-		string result = stringValue;
-		return result;
+		return stringValue;
 	}
 
 	protected void SetStringValue(string value)
@@ -49,8 +47,7 @@ public abstract class ConfigItemBase
 
 	public short GetShortValue()
 	{
-		short result = shortValue;
-		return result;
+		return shortValue;
 	}
 
 	protected void SetShortValue(short value)

@@ -17,8 +17,7 @@ public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
 	{
 		get
 		{
-			bool result = isSelected;
-			return result;
+			return isSelected;
 		}
 		// Every setter raises a change notification through OnPropertyChanged even when the new value equals the
 		// old one, so bound views refresh on each assignment.
@@ -33,8 +32,7 @@ public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
 	{
 		get
 		{
-			string result = langCode;
-			return result;
+			return langCode;
 		}
 		set
 		{
@@ -47,8 +45,7 @@ public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
 	{
 		get
 		{
-			string result = language;
-			return result;
+			return language;
 		}
 		set
 		{
@@ -61,8 +58,7 @@ public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
 	{
 		get
 		{
-			short result = langId;
-			return result;
+			return langId;
 		}
 		set
 		{
@@ -75,8 +71,7 @@ public sealed class LanguageItem : PrivoVex.Data.PropertyChanges
 	{
 		get
 		{
-			string result = imagePath;
-			return result;
+			return imagePath;
 		}
 		set
 		{

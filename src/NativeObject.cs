@@ -74,11 +74,9 @@ public sealed class NativeObject : IDisposable
 	/// </summary>
 	private void Dispose(bool disposing)
 	{
-		bool flag = !disposed;
-		if (flag)
+		if (!disposed)
 		{
-			bool flag2 = isOwner;
-			if (flag2)
+			if (isOwner)
 			{
 				Free();
 			}
@@ -90,20 +88,17 @@ public sealed class NativeObject : IDisposable
 	{
 		// The returned handle is not checked, so a zero handle produces a wrapper whose Free does
 		// nothing.
-		NativeObject result = new NativeObject(PFObject_create(type, streamCount), isOwner: true);
-		return result;
+		return new NativeObject(PFObject_create(type, streamCount), isOwner: true);
 	}
 
 	public IntPtr GetHandle()
 	{
-		IntPtr result = handle;
-		return result;
+		return handle;
 	}
 
 	public ProtocolObjectType GetObjectType()
 	{
-		ProtocolObjectType result = (ProtocolObjectType)PFObject_getType(handle);
-		return result;
+		return (ProtocolObjectType)PFObject_getType(handle);
 	}
 
 	public void SetObjectType(ProtocolObjectType type)
@@ -113,8 +108,7 @@ public sealed class NativeObject : IDisposable
 
 	public bool IsReadOnly()
 	{
-		bool result = PFObject_isReadOnly(handle) != 0;
-		return result;
+		return PFObject_isReadOnly(handle) != 0;
 	}
 
 	public void SetReadOnly(bool readOnly)
@@ -124,16 +118,14 @@ public sealed class NativeObject : IDisposable
 
 	public int GetStreamCount()
 	{
-		int result = PFObject_getStreamCount(handle);
-		return result;
+		return PFObject_getStreamCount(handle);
 	}
 
 	public ProtocolStream GetStream(int index)
 	{
 		IntPtr intPtr = PFObject_getStream(handle, index);
 		// Returns null when the native side has no stream at that index.
-		ProtocolStream result = (intPtr != IntPtr.Zero) ? new ProtocolStream(intPtr) : null;
-		return result;
+		return (intPtr != IntPtr.Zero) ? new ProtocolStream(intPtr) : null;
 	}
 
 	public void Clear()
@@ -146,24 +138,21 @@ public sealed class NativeObject : IDisposable
 		IntPtr intPtr = PFObject_clone(handle);
 		// The clone is owned by the new wrapper and must be disposed separately from this one.
 		// Null means cloning failed.
-		NativeObject result = (intPtr != IntPtr.Zero) ? new NativeObject(intPtr, isOwner: true) : null;
-		return result;
+		return (intPtr != IntPtr.Zero) ? new NativeObject(intPtr, isOwner: true) : null;
 	}
 
 	public NativeObject Detach()
 	{
 		IntPtr intPtr = PFObject_detach(handle);
 		// The detached object is owned by the returned wrapper. Null means nothing was detached.
-		NativeObject result = (intPtr != IntPtr.Zero) ? new NativeObject(intPtr, isOwner: true) : null;
-		return result;
+		return (intPtr != IntPtr.Zero) ? new NativeObject(intPtr, isOwner: true) : null;
 	}
 
 	public void Free()
 	{
 		// The handle is zeroed after freeing, so a repeated Free or a later Dispose does not free
 		// it twice.
-		bool flag = handle != IntPtr.Zero;
-		if (flag)
+		if (handle != IntPtr.Zero)
 		{
 			PFObject_free(handle);
 			handle = IntPtr.Zero;

@@ -14,17 +14,13 @@ internal sealed class TypeNameBinder : SerializationBinder
 
 	public override Type BindToType(string assemblyName, string typeName)
 	{
-		Type result = null;
-		string fullName = Assembly.GetExecutingAssembly().FullName;
-		assemblyName = fullName;
-		result = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
-		bool flag = result == null;
-		if (flag)
+		assemblyName = Assembly.GetExecutingAssembly().FullName;
+		Type result = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+		if (result == null)
 		{
 			// If that fails, the type is retried with the namespace prefix renamed.
 			result = Type.GetType(typeName.Replace("NoMoreAdsEngine", "PrivoVex"));
 		}
-		Type result2 = result;
-		return result2;
+		return result;
 	}
 }

@@ -14,8 +14,7 @@ namespace PrivoVex.Base.StartupManager
         /// </summary>
         public static void InvokeSafely(this System.Windows.Threading.Dispatcher dispatcher, Action action)
         {
-            bool flag = dispatcher.CheckAccess();
-            if (flag)
+            if (dispatcher.CheckAccess())
             {
                 action();
             }
@@ -107,8 +106,7 @@ namespace PrivoVex.Base.StartupManager
         {
             get
             {
-                cEnumsAll.eStartupType result = this._StartupType;
-                return result;
+                return this._StartupType;
             }
             set
             {
@@ -125,8 +123,7 @@ namespace PrivoVex.Base.StartupManager
         {
             get
             {
-                string result = this._IconBase64;
-                return result;
+                return this._IconBase64;
             }
             set
             {
