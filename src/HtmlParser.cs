@@ -39,24 +39,24 @@ public sealed class HtmlParser : HtmlReaderBase
         if (String.IsNullOrEmpty(sTag)) return false;
 
         // move cursor pointer to the next tag
-        pBookMarkCharContent('<');
+        SkipToChar('<');
 
         while (!isCharEOF())
         {
             // step past '<'
-            bTextSeek();
+            Advance();
             char cCh = gCurCharCode();
             // A comment is skipped whole, so tags written inside it are not reported.
             if (cCh == '!' && GetCharOffset(1) == '-' && GetCharOffset(2) == '-')  // <!--
             {
                 SkipChars("-->", false);
-                bTextSeek(3);
+                Advance(3);
             }
             else if (cCh == '/') // </ slash
             {
                 // Closing tags are skipped; only opening tags are matched.
-                pBookMarkCharContent('>');
-                bTextSeek();
+                SkipToChar('>');
+                Advance();
             }
             else
             {
@@ -70,7 +70,7 @@ public sealed class HtmlParser : HtmlReaderBase
                     return true;
             }
             // After a tag that does not match, searching continues from the next '<'.
-            pBookMarkCharContent('<');
+            SkipToChar('<');
         }
         return false;
     }
@@ -84,13 +84,13 @@ public sealed class HtmlParser : HtmlReaderBase
         {
             // Jumps to the next "</script"; the 8 characters of that text are then passed.
             SkipChars("</script", true);
-            bTextSeek(8);
+            Advance(8);
             // Only "</script>" or "</script" followed by whitespace ends the script, so a longer
             // name such as "</scripts" does not.
             if (gCurCharCode() == '>' || char.IsWhiteSpace(gCurCharCode()))
             {
-                pBookMarkCharContent('>');
-                bTextSeek();
+                SkipToChar('>');
+                Advance();
                 return;
             }
         }
@@ -137,7 +137,7 @@ public sealed class HtmlParser : HtmlReaderBase
             if (gCurCharCode() == '/')
             {
                 if (IsElem) objAttributes.SetSelfClosing(true); // Element closes here
-                bTextSeek();
+                Advance();
                 SkipWhiteSpace();
                 // A self-closing script has no body, so nothing is skipped.
                 bIsClosed = false;
@@ -154,7 +154,7 @@ public sealed class HtmlParser : HtmlReaderBase
                 // get value  if any
                 if (gCurCharCode() == '=')
                 {
-                    bTextSeek();
+                    Advance();
                     SkipWhiteSpace();
                     sValue = ReadAttributeValue();
                     SkipWhiteSpace();
@@ -173,7 +173,7 @@ public sealed class HtmlParser : HtmlReaderBase
         }
 
         // done statement <stuff attribute=value>
-        bTextSeek();
+        Advance();
         return IsElem;
     }
 
@@ -187,9 +187,9 @@ public sealed class HtmlParser : HtmlReaderBase
     {
         int keyStart = gCurrentIndex();
         while (!isCharEOF() && !char.IsWhiteSpace(gCurCharCode()) && gCurCharCode() != '>' && gCurCharCode() != '/')
-            bTextSeek();
+            Advance();
 
-        String key = bGetText(keyStart, gCurrentIndex());
+        String key = GetText(keyStart, gCurrentIndex());
         return key;
     }
 
@@ -203,9 +203,9 @@ public sealed class HtmlParser : HtmlReaderBase
     {
         int keyStart = gCurrentIndex();
         while (!isCharEOF() && !char.IsWhiteSpace(gCurCharCode()) && gCurCharCode() != '>' && gCurCharCode() != '=')
-            bTextSeek();
+            Advance();
 
-        string key = bGetText(keyStart, gCurrentIndex());
+        string key = GetText(keyStart, gCurrentIndex());
         return key;
     }
 
@@ -221,14 +221,14 @@ public sealed class HtmlParser : HtmlReaderBase
         char currChar = gCurCharCode();
         if (currChar == '"' || currChar == '\'')
         {
-            bTextSeek();
+            Advance();
             ValStart = gCurrentIndex();
             // A quoted value ends at its matching quote or at a line break. Example: title="a b"
             // gives a b.
-            bSkipCharMatch(new char[] { currChar, '\r', '\n' });
+            SkipToAnyChar(new char[] { currChar, '\r', '\n' });
             ValEnd = gCurrentIndex();
             if (gCurCharCode() == currChar)
-                bTextSeek();
+                Advance();
         }
         else
         {
@@ -237,12 +237,12 @@ public sealed class HtmlParser : HtmlReaderBase
             // href=x/> the value is x/.
             while (!isCharEOF() && !char.IsWhiteSpace(currChar) && currChar != '>')
             {
-                bTextSeek();
+                Advance();
                 currChar = gCurCharCode();
             }
             ValEnd = gCurrentIndex();
         }
-        string val = bGetText(ValStart, ValEnd);
+        string val = GetText(ValStart, ValEnd);
         return val;
     }
 

@@ -45,12 +45,12 @@ public class HtmlReaderBase
         return i < sText.Length ? sText[i] : NullChar;
     }
 
-    protected void bTextSeek()
+    protected void Advance()
     {
-        bTextSeek(1);
+        Advance(1);
     }
 
-    protected void bTextSeek(int n)
+    protected void Advance(int n)
     {
         nIndex = Math.Min(nIndex + n, sText.Length);
     }
@@ -58,7 +58,7 @@ public class HtmlReaderBase
     /// <summary>
     /// Moves to the next c at or after the cursor, or to the end.
     /// </summary>
-    protected void pBookMarkCharContent(char c)
+    protected void SkipToChar(char c)
     {
         MoveTo(sText.IndexOf(c, nIndex));
     }
@@ -74,7 +74,7 @@ public class HtmlReaderBase
     /// <summary>
     /// Moves to the next of the characters, or to the end.
     /// </summary>
-    protected void bSkipCharMatch(char[] chars)
+    protected void SkipToAnyChar(char[] chars)
     {
         MoveTo(sText.IndexOfAny(chars, nIndex));
     }
@@ -82,10 +82,10 @@ public class HtmlReaderBase
     protected void SkipWhiteSpace()
     {
         while (!isCharEOF() && char.IsWhiteSpace(gCurCharCode()))
-            bTextSeek();
+            Advance();
     }
 
-    protected string bGetText(int nStart, int nEnd)
+    protected string GetText(int nStart, int nEnd)
     {
         return sText.Substring(nStart, nEnd - nStart);
     }
