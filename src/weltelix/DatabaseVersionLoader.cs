@@ -24,7 +24,7 @@ namespace weltelix
                 MiscDL = new ProfileStore();
                 MiscDL.OpenFirewallDatabase(new AppDataLocator().GetAppDataPath(), true, true, true, "", "");
                 v = MiscDL.GetInteger("select d from version");
-                if (((System.Data.Common.DbConnection)MiscDL.GetConnection()).State == System.Data.ConnectionState.Open) { ((System.Data.Common.DbConnection)MiscDL.GetConnection()).Close(); };
+                if (MiscDL.GetConnection().State == System.Data.ConnectionState.Open) { MiscDL.GetConnection().Close(); }
             }
             catch (Exception ex)
             {
